@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// House trigger that removes enemies and charges the garden a flat penalty.
+/// </summary>
+public class DestroyEnemyOnHouse : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.CompareTag("Enemy"))
+        {
+            Destroy(other.gameObject);
+        }
+        // Runs for every collider entering the trigger, not only enemies.
+        GameObject.Find("Main Camera").GetComponent<GameController>().EnemyAtHouse();
+    }
+}
