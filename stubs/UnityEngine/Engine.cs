@@ -109,13 +109,17 @@ namespace UnityEngine
                         now.Add((a, b));
                         if (touching.Contains((a, b)))
                             continue;
-                        foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                            Call(behaviour, "OnTriggerEnter", b);
-                        foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-                            Call(behaviour, "OnTriggerEnter", a);
+                        Enter(a, b);
+                        Enter(b, a);
                     }
                 }
             touching = now;
+        }
+
+        static void Enter(Collider self, Collider other)
+        {
+            foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+                Call(behaviour, "OnTriggerEnter", other);
         }
 
         static bool Overlap(Collider a, Collider b)
