@@ -23,8 +23,7 @@ public class DestroyEnemyOnHouse : MonoBehaviour
         if (other.gameObject.CompareTag("Enemy"))
         {
             Destroy(other.gameObject);
+            GameObject.Find("Main Camera").GetComponent<GameController>().EnemyAtHouse();
         }
-        // Runs for every collider entering the trigger, not only enemies.
-        GameObject.Find("Main Camera").GetComponent<GameController>().EnemyAtHouse();
     }
 }

@@ -163,6 +163,11 @@ public class JobTests : SceneTest
         Engine.Step();
         Assert.DoesNotContain(atHouse, Engine.objects);
         Assert.Equal(width - 0.6f * 5, Width("ImgActualHealthBar"), 0.05f);
+        // The player walking into the house costs nothing.
+        Player.transform.position = new Vector3(0, 1.25f, -20);
+        width = Width("ImgActualHealthBar");
+        Engine.Step();
+        Assert.Equal(width, Width("ImgActualHealthBar"), 0.05f);
     }
 
     [Fact]
