@@ -34,8 +34,14 @@ public class TerrainPainter : MonoBehaviour
         var alphaMaps = terrainData.GetAlphamaps(0, 0, terrainData.alphamapWidth, terrainData.alphamapHeight);
         // World z feeds the x index and world x feeds the y index, matching the [y, x, layer]
         // order of alphamap arrays; the 16 and 14 offsets are fixed scene calibrations.
-        var playerX = Convert.ToInt32((parent.transform.position.z - 16 - terrain.transform.position.x) / terrain.terrainData.size.x * terrain.terrainData.heightmapWidth);
-        var playerY = Convert.ToInt32((parent.transform.position.x + 14 - terrain.transform.position.z) / terrain.terrainData.size.z * terrain.terrainData.heightmapHeight);
+        var playerX = Convert.ToInt32((parent.transform.position.z - 16 - terrain.transform.position.x) / terrain.terrainData.size.x * terrain.terrainData.alphamapWidth);
+        var playerY = Convert.ToInt32((parent.transform.position.x + 14 - terrain.transform.position.z) / terrain.terrainData.size.z * terrain.terrainData.alphamapHeight);
+
+        // Owners off the terrain have no cell to paint.
+        if (playerX < 0 || playerY < 0 || playerX >= alphaMaps.GetLength(0) || playerY >= alphaMaps.GetLength(1))
+        {
+            return;
+        }
 
         // lastXpaint and lastYpaint are never assigned here, so this only skips cells whose index
         // equals zero.

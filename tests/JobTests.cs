@@ -232,10 +232,14 @@ public class JobTests : SceneTest
         Assert.Equal(-140, frame.anchoredPosition.x);
     }
 
-    [Fact]
-    public void J16_WalkingEnemiesTrampleALawnTrail()
+    // The trail follows the alphamap's grid, also where the heightmap's differs.
+    [Theory]
+    [InlineData(64)]
+    [InlineData(129)]
+    public void J16_WalkingEnemiesTrampleALawnTrail(int heightmapResolution)
     {
         TerrainData lawn = GameObject.Find("Terrain").GetComponent<Terrain>().terrainData;
+        lawn.heightmapWidth = lawn.heightmapHeight = heightmapResolution;
         Spawn(0, new Vector3(-8, 0.5f, 20));
         Scene.Run(2);
         float[,,] map = lawn.GetAlphamaps(0, 0, 64, 64);
