@@ -7,7 +7,7 @@ using Xunit;
 public class JobTests : SceneTest
 {
     [Fact]
-    public void J1_StartClickResetsTheGardenAndBeginsTheRunWhenTheCameraArrives()
+    public void StartClickResetsTheGardenAndBeginsTheRunWhenTheCameraArrives()
     {
         Game.DamageGarten(30);
         Player.transform.position = Vector3.zero;
@@ -23,7 +23,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J2_EscapeOrAClickOnEndQuits()
+    public void EscapeOrAClickOnEndQuits()
     {
         Press(KeyCode.Escape);
         Assert.True(Application.quit);
@@ -34,7 +34,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J3_CameraFliesAndTurnsAtItsSpeedsThenFollowsThePlayer()
+    public void CameraFliesAndTurnsAtItsSpeedsThenFollowsThePlayer()
     {
         Input.mousePosition = new Vector3(400, 300, 0);
         Press(KeyCode.Mouse0);
@@ -49,7 +49,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J4_HeldKeysWalkWithAWalkingSound()
+    public void HeldKeysWalkWithAWalkingSound()
     {
         StartRun();
         Input.SetKey(KeyCode.W, true);
@@ -63,7 +63,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J5_SlashShowsForASecondAndKillsTheEnemyItTouches()
+    public void SlashShowsForASecondAndKillsTheEnemyItTouches()
     {
         StartRun();
         GameObject enemy = Spawn(0, new Vector3(0, 0.5f, -10));
@@ -80,7 +80,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J6_ThrowableFliesTowardTheCursorKillsThenLandsInert()
+    public void ThrowableFliesTowardTheCursorKillsThenLandsInert()
     {
         StartRun();
         GameObject enemy = Spawn(0, new Vector3(0, 0.5f, -11.5f));
@@ -103,7 +103,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J7_LawnmowerStandsAtThePlayerFacingTheCursorAndKills()
+    public void LawnmowerStandsAtThePlayerFacingTheCursorAndKills()
     {
         StartRun();
         GameObject enemy = Spawn(0, new Vector3(0, 0.5f, -12));
@@ -121,7 +121,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J8_ScreamTurnsEnemiesTowardTheirSpawnWithACooldown()
+    public void ScreamTurnsEnemiesTowardTheirSpawnWithACooldown()
     {
         StartRun();
         Vector3 spawn = new Vector3(0, 0.5f, 0);
@@ -137,7 +137,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J9_SpeedUpTriplesTheSpeed()
+    public void SpeedUpTriplesTheSpeed()
     {
         StartRun();
         Input.SetKey(KeyCode.W, true);
@@ -147,7 +147,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J10_GardenRegeneratesLosesPerEnemyAndAtTheHouse()
+    public void GardenRegeneratesLosesPerEnemyAndAtTheHouse()
     {
         StartRun();
         float width = Width("ImgActualHealthBar");
@@ -171,7 +171,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J11_TimeTextShowsWholeSecondsSinceTheStartClick()
+    public void TimeTextShowsWholeSecondsSinceTheStartClick()
     {
         StartRun();
         Scene.Run(1.5f);
@@ -179,7 +179,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J12_SpawnersMakeTheirFirstPrefabEachIntervalOnlyWhileActive()
+    public void SpawnersMakeTheirFirstPrefabEachIntervalOnlyWhileActive()
     {
         Scene.Run(7);
         Assert.Equal(0, Count("Enemy"));
@@ -190,7 +190,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J13_WalkersAndSkateboardsReachTheHouse()
+    public void WalkersAndSkateboardsReachTheHouse()
     {
         GameObject walker = Spawn(0, new Vector3(-8, 0.5f, 20));
         GameObject board = Spawn(1, new Vector3(8, 0.5f, 20));
@@ -203,7 +203,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J14_ReloadBarsGrowRedThenTurnGreen()
+    public void ReloadBarsGrowRedThenTurnGreen()
     {
         string[] bars = { "WalkingStick", "Scream", "Throw", "Lawnmower", "SpeedUp" };
         Scene.Run(0.05f);
@@ -221,7 +221,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J15_NumberKeysMoveTheSelectionFrame()
+    public void NumberKeysMoveTheSelectionFrame()
     {
         RectTransform frame = GameObject.Find("Selection").GetComponent<RectTransform>();
         Press(KeyCode.Alpha3);
@@ -236,7 +236,7 @@ public class JobTests : SceneTest
     [Theory]
     [InlineData(64)]
     [InlineData(129)]
-    public void J16_WalkingEnemiesTrampleALawnTrail(int heightmapResolution)
+    public void WalkingEnemiesTrampleALawnTrail(int heightmapResolution)
     {
         TerrainData lawn = GameObject.Find("Terrain").GetComponent<Terrain>().terrainData;
         lawn.heightmapWidth = lawn.heightmapHeight = heightmapResolution;
