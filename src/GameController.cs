@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour
     float speedBoostCdTill = 0;
     float throwCdTill = 0;
     float lawnCdTill = 0;
-    float shoudCdTill = 0;
+    float shoutCdTill = 0;
 
     float throwCd = 0.5f;
     float shoutCd = 5;
@@ -114,7 +114,7 @@ public class GameController : MonoBehaviour
             }
 
 
-            if (Input.GetKeyDown(KeyCode.Q) && shoudCdTill < Time.time)
+            if (Input.GetKeyDown(KeyCode.Q) && shoutCdTill < Time.time)
             {
                 GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
                 foreach (GameObject enemy in enemys)
@@ -122,7 +122,7 @@ public class GameController : MonoBehaviour
                     enemy.GetComponent<EnemyController>().ReactToShout();
                 }
 
-                shoudCdTill = Time.time + shoutCd;
+                shoutCdTill = Time.time + shoutCd;
                 wr.WeaponsReload(2, shoutCd);
 
                 gameObject.GetComponent<AudioSource>().Play();
@@ -148,7 +148,7 @@ public class GameController : MonoBehaviour
                 stockSlash.SetActive(false);
             }
 
-            RegenerateGaten(passiveRegeneration * Time.deltaTime);
+            RegenerateGarten(passiveRegeneration * Time.deltaTime);
 
             // Net change per second is 0.5 minus 0.5 per enemy, so one enemy holds the garden
             // steady and each further one drains 0.5 per second.
@@ -175,7 +175,7 @@ public class GameController : MonoBehaviour
         wr.SetHealthBar(gartenZustand);
     }
 
-    void RegenerateGaten(float amount)
+    void RegenerateGarten(float amount)
     {
         gartenZustand += amount;
     }
