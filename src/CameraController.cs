@@ -47,8 +47,7 @@ public class CameraController : MonoBehaviour
 
 		if (moveToMenue)
 		{
-			Vector3 tempPos = Vector3.MoveTowards(gameObject.transform.position, gameMenuPosition.transform.position, cameraMoveDistance);
-			gameObject.transform.position = tempPos;
+			gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, gameMenuPosition.transform.position, cameraMoveDistance);
 
 			// Rotation is capped at camRotSpeed radians per second, so the turn can finish after
 			// the move does.
@@ -58,8 +57,7 @@ public class CameraController : MonoBehaviour
 
 		if (moveToStart)
 		{
-			Vector3 tempPos = Vector3.MoveTowards(gameObject.transform.position, gameStartPosition.transform.position, cameraMoveDistance);
-			gameObject.transform.position = tempPos;
+			gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, gameStartPosition.transform.position, cameraMoveDistance);
 
 			Vector3 newDir = Vector3.RotateTowards(gameObject.transform.forward, player.transform.position - gameObject.transform.position, cameraRotateDistance, 0.0f);
 			gameObject.transform.rotation = Quaternion.LookRotation(newDir);

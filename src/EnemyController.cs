@@ -80,9 +80,7 @@ public class EnemyController : MonoBehaviour
         // so repeated shouts stack retreat points.
         Vector3[] newPoints = new Vector3[points.Length + 1];
 
-        Vector3 directionToRun = Vector3.zero;
-
-        directionToRun = Vector3.Lerp(gameObject.transform.position, spawnPoint, 0.5f);
+        Vector3 directionToRun = Vector3.Lerp(gameObject.transform.position, spawnPoint, 0.5f);
         directionToRun.y = 0.5f;
 
         newPoints[0] = directionToRun;

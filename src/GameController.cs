@@ -107,7 +107,7 @@ public class GameController : MonoBehaviour
                 Vector3 instPos = player.transform.position;
                 instPos.y = 0.65f;
                 // A zero aim direction makes LookRotation fall back to the identity rotation.
-                GameObject lawn = Instantiate(rasenmaher, instPos, Quaternion.LookRotation(aimDirection));
+                Instantiate(rasenmaher, instPos, Quaternion.LookRotation(aimDirection));
 
                 lawnCdTill = Time.time + lawnCd;
                 wr.WeaponsReload(4, lawnCd);

@@ -120,7 +120,6 @@ public class PlayerController : MonoBehaviour
     {
         aSource.Stop();
         playSoundOld = false;
-        playSoundOld = false;
     }
 
 }

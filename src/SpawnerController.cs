@@ -32,7 +32,7 @@ public class SpawnerController : MonoBehaviour
                 Vector3 instantiatingPos = gameObject.transform.position;
                 instantiatingPos.y = 0.5f;
                 // Only the first prefab in EnemyList is ever spawned.
-                GameObject enemy = Instantiate(EnemyList[0], instantiatingPos, Quaternion.identity);
+                Instantiate(EnemyList[0], instantiatingPos, Quaternion.identity);
             }
             yield return new WaitForSeconds(interval);
         }
