@@ -80,10 +80,10 @@ public class EnemyController : MonoBehaviour
         // so repeated shouts stack retreat points.
         Vector3[] newPoints = new Vector3[points.Length + 1];
 
-        Vector3 directionToRun = Vector3.Lerp(gameObject.transform.position, spawnPoint, 0.5f);
-        directionToRun.y = 0.5f;
+        Vector3 retreatPoint = Vector3.Lerp(gameObject.transform.position, spawnPoint, 0.5f);
+        retreatPoint.y = 0.5f;
 
-        newPoints[0] = directionToRun;
+        newPoints[0] = retreatPoint;
 
         for (int i = 1; i < newPoints.Length; i++)
         {

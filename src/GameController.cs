@@ -91,11 +91,11 @@ public class GameController : MonoBehaviour
 
             if (Input.GetKeyDown(KeyCode.Mouse1) && throwCdTill < Time.time)
             {
-                GameObject throwa = Instantiate(throwAbles[Random.Range(0, throwAbles.Length)], player.transform.position, Quaternion.identity);
+                GameObject throwable = Instantiate(throwAbles[Random.Range(0, throwAbles.Length)], player.transform.position, Quaternion.identity);
                 // Force scales with the cursor's distance from the player because aimDirection is
                 // not normalized.
-                throwa.GetComponent<Rigidbody>().AddForce(aimDirection * throwableForce);
-                Destroy(throwa, 10);
+                throwable.GetComponent<Rigidbody>().AddForce(aimDirection * throwableForce);
+                Destroy(throwable, 10);
 
                 throwCdTill = Time.time + throwCd;
                 wr.WeaponsReload(3, throwCd);
@@ -227,9 +227,9 @@ public class GameController : MonoBehaviour
         }
 
         GameObject[] throwables = GameObject.FindGameObjectsWithTag("Throwable");
-        foreach (GameObject throwout in throwables)
+        foreach (GameObject throwable in throwables)
         {
-            Destroy(throwout, 1);
+            Destroy(throwable, 1);
         }
 
         player.GetComponent<PlayerController>().StopSound();

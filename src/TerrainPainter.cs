@@ -9,7 +9,7 @@ public class TerrainPainter : MonoBehaviour
 {
     Terrain terrain;
 
-    GameObject parent;
+    GameObject owner;
 
     int lastXpaint;
     int lastYpaint;
@@ -17,7 +17,7 @@ public class TerrainPainter : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        parent = gameObject;
+        owner = gameObject;
 
         terrain = GameObject.Find("Terrain").GetComponent<Terrain>();
     }
@@ -34,26 +34,26 @@ public class TerrainPainter : MonoBehaviour
         var alphaMaps = terrainData.GetAlphamaps(0, 0, terrainData.alphamapWidth, terrainData.alphamapHeight);
         // World z feeds the x index and world x feeds the y index, matching the [y, x, layer]
         // order of alphamap arrays; the 16 and 14 offsets are fixed scene calibrations.
-        var playerX = Convert.ToInt32((parent.transform.position.z - 16 - terrain.transform.position.x) / terrain.terrainData.size.x * terrain.terrainData.alphamapWidth);
-        var playerY = Convert.ToInt32((parent.transform.position.x + 14 - terrain.transform.position.z) / terrain.terrainData.size.z * terrain.terrainData.alphamapHeight);
+        var ownerX = Convert.ToInt32((owner.transform.position.z - 16 - terrain.transform.position.x) / terrain.terrainData.size.x * terrain.terrainData.alphamapWidth);
+        var ownerY = Convert.ToInt32((owner.transform.position.x + 14 - terrain.transform.position.z) / terrain.terrainData.size.z * terrain.terrainData.alphamapHeight);
 
         // Owners off the terrain have no cell to paint.
-        if (playerX < 0 || playerY < 0 || playerX >= alphaMaps.GetLength(0) || playerY >= alphaMaps.GetLength(1))
+        if (ownerX < 0 || ownerY < 0 || ownerX >= alphaMaps.GetLength(0) || ownerY >= alphaMaps.GetLength(1))
         {
             return;
         }
 
         // lastXpaint and lastYpaint are never assigned here, so this only skips cells whose index
         // equals zero.
-        if (playerX == lastXpaint || playerY == lastYpaint)
+        if (ownerX == lastXpaint || ownerY == lastYpaint)
         {
             return;
         }
 
         // Taking the maximum keeps the target layer at least as strong as the source before the
         // source is cleared.
-        alphaMaps[playerX, playerY, textureNumberTo] = Mathf.Max(alphaMaps[playerX, playerY, textureNumberFrom], alphaMaps[playerX, playerY, textureNumberTo]);
-        alphaMaps[playerX, playerY, textureNumberFrom] = 0;
+        alphaMaps[ownerX, ownerY, textureNumberTo] = Mathf.Max(alphaMaps[ownerX, ownerY, textureNumberFrom], alphaMaps[ownerX, ownerY, textureNumberTo]);
+        alphaMaps[ownerX, ownerY, textureNumberFrom] = 0;
         // Writes back the full alphamap every call, so the cost grows with alphamap size.
         terrainData.SetAlphamaps(0, 0, alphaMaps);
     }
