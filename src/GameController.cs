@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour
             {
                 slashStart = Time.time;
                 stockSlash.SetActive(true);
-                wr.WeaponsReload(1, 1);
+                wr.WeaponsReload(1, slashDuration);
             }
 
             if (Input.GetKeyDown(KeyCode.Mouse1) && throwCdTill < Time.time)
